@@ -1,0 +1,12 @@
+namespace Blog.TemplateEngine
+{
+    public interface IFilter
+    {
+        /// <summary>
+        /// Transforms input text for output; parameter is the filter's argument when HasParameter
+        /// is set.
+        /// </summary>
+        string Filter(string input, object parameter);
+        bool HasParameter { get; }
+    }
+}
