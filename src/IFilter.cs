@@ -1,5 +1,8 @@
 namespace Blog.TemplateEngine
 {
+    /// <summary>
+    /// Filters take rendered text; HasParameter tells the parser whether ":"value"" is required.
+    /// </summary>
     public interface IFilter
     {
         /// <summary>
