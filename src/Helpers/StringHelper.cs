@@ -33,7 +33,7 @@ namespace Blog.TemplateEngine.Helpers {
          public static string[] SmartSplitAndTrim(this string s, char split) {
              List<string> returnValue = new List<string>();
              // The separator is escaped with a backslash for use in a character class.
-             string pattern = string.Format(@"""(?:[^""\\]*(?:\\.[^""\\]*)*)""|[^\{0}]+", split);
+             string pattern = string.Format(@"(?:""(?:[^""\\]*(?:\\.[^""\\]*)*)""|[^\{0}])+", split);
 
              foreach (Match match in new Regex(pattern, RegexOptions.IgnorePatternWhitespace).Matches(s)) {
                  string p = match.Value;
@@ -61,7 +61,7 @@ namespace Blog.TemplateEngine.Helpers {
                 string[] pair = split_s[i].SmartSplitAndTrim(seperator);
 
                 if (pair.Length != 2)
-                    throw new TimeoutException(string.Format("Invalid named variable command string: \"{0}\"", s));
+                    throw new TemplateException(string.Format("Invalid named variable command string: \"{0}\"", s));
 
                 string key = pair[0], val = pair[1];
                 IParameter v;
@@ -71,7 +71,7 @@ namespace Blog.TemplateEngine.Helpers {
                 if (val.StartsWith("\"") && val.EndsWith("\"")) {
                     v = new StaticParameter(val.Substring(1, val.Length - 2));
                 } else if (val.StartsWith("\"") || val.EndsWith("\"")) {
-                    throw new TimeoutException(string.Format("Invalid named variable command string: \"{0}\"", s));
+                    throw new TemplateException(string.Format("Invalid named variable command string: \"{0}\"", s));
                 } else if (char.IsNumber(val, 0)) {
                     v = new StaticParameter(val);
                 } else {
