@@ -90,7 +90,7 @@ namespace Blog.TemplateEngine {
                 } else if (m.Length == 2 && filter.HasParameter) {
                     string parameter = m[1];
 
-                    if (parameter.StartsWith("\"") && parameter.EndsWith("\"")) {
+                    if (parameter.Length >= 2 && parameter.StartsWith("\"") && parameter.EndsWith("\"")) {
                         // Quotes are stripped, e.g. "date:"yyyy"" passes yyyy.
                         parameter = parameter.Substring(1, parameter.Length - 2);
                     } else {

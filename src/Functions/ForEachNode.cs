@@ -25,9 +25,8 @@ namespace Blog.TemplateEngine.Functions {
             StringBuilder sb = new StringBuilder();
             object collection = VariableResolver.Resolve(context, mCollection);
 
-            // Values that are not enumerable render as an empty string; a null collection throws
-            // here.
-            if (typeof(IEnumerable).IsAssignableFrom(collection.GetType())) {
+            // Values that are not enumerable, and null, render as an empty string.
+            if (collection != null && typeof(IEnumerable).IsAssignableFrom(collection.GetType())) {
                 // Items are copied first so the count is known for IsLast.
                 List<object> items = new List<object>();
 

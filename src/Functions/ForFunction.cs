@@ -24,7 +24,7 @@ namespace Blog.TemplateEngine.Functions {
                 throw new TemplateException("Invalid upper bound for 'for' statement: " + parameters[4]);
 
             // With exactly 6 words the step word is ignored and the default stays.
-            if (parameters.Length >= 7 && !Int32.TryParse(parameters[6], out step))
+            if (parameters.Length >= 7 && (!Int32.TryParse(parameters[6], out step) || step == 0))
                 throw new TemplateException("Invalid step for 'for' statement: " + parameters[6]);
 
             nodes = parser.Parse(new string[] { "end" });

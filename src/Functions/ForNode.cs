@@ -34,9 +34,9 @@ namespace Blog.TemplateEngine.Functions {
                     sb.Append(mBody.Render(context));
                 }
             } else {
-                // A step of zero, or a negative step when counting up, never reaches the upper
-                // bound.
-                for (int i = mLowBound; i <= mUpperBound; i += mStep) {
+                // Counting up also goes by the step's magnitude; a step of zero is refused when the
+                // loop is compiled.
+                for (int i = mLowBound; i <= mUpperBound; i += Math.Abs(mStep)) {
                     context[mVariable] = i;
                     sb.Append(mBody.Render(context));
                 }

@@ -68,7 +68,7 @@ namespace Blog.TemplateEngine.Helpers {
 
                 // Quoted values are literal text with quotes removed; values starting with a digit
                 // are literal; others are context paths.
-                if (val.StartsWith("\"") && val.EndsWith("\"")) {
+                if (val.Length >= 2 && val.StartsWith("\"") && val.EndsWith("\"")) {
                     v = new StaticParameter(val.Substring(1, val.Length - 2));
                 } else if (val.StartsWith("\"") || val.EndsWith("\"")) {
                     throw new TemplateException(string.Format("Invalid named variable command string: \"{0}\"", s));

@@ -130,6 +130,9 @@ namespace Blog.TemplateEngine.Tests {
             AssertFails("{% for i a to 3 %}{% end %}");
             AssertFails("{% for i 1 to b %}{% end %}");
             AssertFails("{% for i 1 to 3 step c %}{% end %}");
+            // A step of zero is refused when compiled; a negative one counting up goes by its magnitude.
+            Assert.Throws<TemplateException>(() => new Engine(".").CreateTemplateFromString("{% for i 1 to 3 step 0 %}{% end %}"));
+            Assert.Equal("135", Render("{% for i 1 to 5 step -2 %}{{ i }}{% end %}", new Context()));
             AssertFails("{% for i 1 to 3 %}{{ i }}", "Reached end of template while looking for possible end tag(s): end");
         }
 
@@ -138,12 +141,15 @@ namespace Blog.TemplateEngine.Tests {
             Context context = new Context();
             context["list"] = new List<string> { "a", "b", "c" };
             context["rows"] = new[] { new[] { 1, 2 }, new[] { 3 } };
+            context["none"] = null;
 
             Assert.Equal("0a:True,False,True,False;1b:False,False,False,True;2c:False,True,True,False;[]",
                 Render("{% foreach x in list %}{{ foreach.index }}{{ x }}:{{ foreach.isfirst }},{{ foreach.islast }}," +
                        "{{ foreach.iseven }},{{ foreach.isodd }};{% end %}[{{ x }}]", context));
             Assert.Equal("0.0=1 0.1=2 1.0=3 ",
                 Render("{% foreach row in rows %}{% foreach v in row %}{{ foreach.parent.index }}.{{ foreach.index }}={{ v }} {% end %}{% end %}", context));
+
+            Assert.Equal("[]", Render("[{% foreach x in none %}{{ x }}{% end %}]", context));
 
             AssertFails("{% foreach x list %}{% end %}");
         }
