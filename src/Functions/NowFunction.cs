@@ -10,7 +10,6 @@ namespace Blog.TemplateEngine.Functions {
     class NowFunction : IFunction {
 
         protected INode Compile(Parser parser, Token token) {
-            string[] parameters = token.Content.SplitAndTrim(' ');
             IDictionary<string, IParameter> variables = token.Content.ParseNamedVariables(':');
 
             // The time is taken at compile time, so every render of the template shows the same
